@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds flags for button-click analytics. ClickLog accepts calls but records nothing.
+/// Logs button clicks as analytics events when enabled, and to the console with IS_DEBUG.
 /// </summary>
 public class AnaliticsBtnClicks : MonoBehaviour {
 
@@ -22,6 +22,9 @@ public class AnaliticsBtnClicks : MonoBehaviour {
 	}
 	public void ClickLog(string wndName, string btnName)
 	{
+		if (!IS_EnabledAnaliticts) { return; }
+		if (GoogleAnalytics.Instance) { GoogleAnalytics.Instance.LogEvent("Button click", wndName, btnName, 1); }
+		if (IS_DEBUG) { Debug.Log("AnaliticsBtnClicks ClickLog: " + wndName + " " + btnName); }
 	}
 	
 }

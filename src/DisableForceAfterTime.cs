@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Holds a list of forces and a delay; nothing here starts the timer or touches the forces.
+/// Disables each force in the list Sec seconds after start.
 /// </summary>
 public class DisableForceAfterTime : MonoBehaviour
 {
@@ -15,12 +15,13 @@ public class DisableForceAfterTime : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-
+		StartCoroutine(Timer());
 	}
 
 	IEnumerator Timer()
 	{
 		yield return new WaitForSeconds(Sec);
+		foreach (ConstantForce force in ForceObjs) { if (force) { force.enabled = false; } }
 	}
 
 }

@@ -186,15 +186,5 @@ public class LevelWinWnd : MonoBehaviour {
 			}
 		}
 	}
-	
-	/// <summary>
-	/// Start runs after the first OnEnable, so on the first showing the notice is hidden again even
-	/// after those levels.
-	/// </summary>
-	void Start()
-	{
-		//disable new plain sprite
-		NewPlainShow(false);
-	}
 
 }

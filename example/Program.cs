@@ -93,11 +93,20 @@ public static class Commands
 			name = match.Groups[1].Value;
 			index = int.Parse(match.Groups[2].Value);
 		}
+		// An active object first; show and print also take an inactive one.
+		GameObject found = FindIn(name, index, true);
+		if (!found && !isActiveOnly) { found = FindIn(name, index, false); }
+		if (!found) { throw new Exception("no " + (isActiveOnly ? "active " : "") + "object " + name); }
+		return found;
+	}
+
+	static GameObject FindIn(string name, int index, bool isActiveOnly)
+	{
 		foreach (GameObject obj in EngineLoop.SceneObjects())
 		{
 			if (obj.name == name && (obj.activeInHierarchy || !isActiveOnly) && --index == 0) { return obj; }
 		}
-		throw new Exception("no " + (isActiveOnly ? "active " : "") + "object " + name);
+		return null;
 	}
 
 	static void Print(Transform obj, string indent)

@@ -14,6 +14,8 @@ public static class GameScene
 	{
 		EngineLoop.Reset();
 		EngineLoop.Load(Build());
+		// Unity plays the first frame (every Start) before any touch arrives.
+		EngineLoop.Run(1.0f / 60);
 	}
 
 	public static GameObject[] Build()

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -58,6 +59,8 @@ public abstract class SceneTest : IDisposable
 	}
 
 	protected static bool IsActive(string name) { return Obj(name).activeInHierarchy; }
+
+	protected static bool Exists(string name) { return EngineLoop.SceneObjects().Any(o => o.name == name); }
 
 	protected static string Text(string name) { return Obj(name).GetComponent<UILabel>().text; }
 

@@ -87,7 +87,7 @@ public class FlightTests : SceneTest
 	{
 		StartLevel(1);
 		Camera main = Obj("MainCamera").GetComponent<Camera>();
-		Play("wait 0.1");
+		Play("scroll Throttle 1", "wait 3");
 		Assert.Equal(Obj("ViewBehind").transform.position, main.transform.position);
 		Play("CameraRig ChangeView", "wait 0.1");
 		Assert.Equal(Obj("ViewSide").transform.position, main.transform.position);

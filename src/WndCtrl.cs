@@ -34,6 +34,7 @@ public class WndCtrl : MonoBehaviour
 			if (one) { one.SetActive(false); }
 		}
 		if (wnd == null) { Debug.LogError("WndCtrl ShowWnd: window not seted in editor"); return; }
+		Debug.Log("WndCtrl show " + wnd.name);
 		wnd.SetActive(true);
 	}
 

@@ -213,8 +213,7 @@ public class FlightTests : SceneTest
 	{
 		StartLevel(1);
 		Printed();
-		Play("scroll Throttle 1");
-		for (int i = 0; i < 40 && !IsActive("LevelFailWnd"); i++) { Play("wait 0.5"); }
+		FlyIntoTheWall();
 		Assert.True(IsActive("LevelFailWnd"));
 		Assert.True(IsActive("Explosion"));
 		Assert.True(IsActive("PlaneCrashed(Clone)"));

@@ -57,8 +57,7 @@ public class ProgressTests : SceneTest
 		Assert.Equal(1.0f, SndCtrl.Instance.EngineSource.pitch, 3);
 		Play("Plane(Clone) HideWheels");
 		Assert.Contains("AudioSource PlayOneShot: wheels", Printed());
-		Play("scroll Throttle 1");
-		for (int i = 0; i < 40 && !IsActive("LevelFailWnd"); i++) { Play("wait 0.5"); }
+		FlyIntoTheWall();
 		Assert.Contains("AudioSource PlayOneShot: crash", Printed());
 		Assert.False(SndCtrl.Instance.EngineSource.isPlaying);
 	}
@@ -89,8 +88,7 @@ public class ProgressTests : SceneTest
 	{
 		StartLevel(1);
 		Assert.False(Obj("FinishZone").GetComponent<MeshRenderer>().enabled);
-		Play("scroll Throttle 1");
-		for (int i = 0; i < 40 && !IsActive("LevelFailWnd"); i++) { Play("wait 0.5"); }
+		FlyIntoTheWall();
 		Assert.True(IsActive("Explosion"));
 		Assert.True(Obj("PlaneCrashed(Clone)").GetComponent<ConstantForce>().enabled);
 		Play("wait 2");

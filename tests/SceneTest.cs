@@ -78,6 +78,13 @@ public abstract class SceneTest : IDisposable
 		Play("scroll Throttle 1", "wait 8", "Plane(Clone) BrackePressed true", "scroll Throttle 0", "wait 7");
 	}
 
+	/// <summary>Full throttle until the plane has hit the wall.</summary>
+	protected void FlyIntoTheWall()
+	{
+		Play("scroll Throttle 1");
+		for (int i = 0; i < 40 && !IsActive("LevelFailWnd"); i++) { Play("wait 0.5"); }
+	}
+
 	protected static bool[] Stars(string wnd)
 	{
 		bool[] stars = new bool[3];

@@ -17,8 +17,8 @@ public class WindowTests : SceneTest
 		Assert.True(IsActive("Level3"));
 		Assert.True(IsActive("GamePlayWnd"));
 
-		Play("wait 2.5", "scroll Throttle 1");
-		for (int i = 0; i < 40 && !IsActive("LevelFailWnd"); i++) { Play("wait 0.5"); }
+		Play("wait 2.5");
+		FlyIntoTheWall();
 		Play("LevelFailWnd RestartPressed", "wait 0.1");
 		Assert.True(IsActive("GamePlayWnd"));
 		Assert.True(IsActive("Level3"));

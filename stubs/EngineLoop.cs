@@ -223,32 +223,19 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the script's method of that name, if any; a one-parameter method gets arg. Exceptions are logged.</summary>
-		internal static bool Call(MonoBehaviour s, string name, object arg = null, bool withArg = false)
+		internal static void Call(MonoBehaviour s, string name, object arg = null, bool withArg = false)
 		{
 			MethodInfo m = Find(s.GetType(), name, withArg);
 			if (m == null)
-				return false;
+				return;
 			try
 			{
-				ParameterInfo[] ps = m.GetParameters();
-				if (ps.Length == 1 && arg is IConvertible && !ps[0].ParameterType.IsInstanceOfType(arg))
-					arg = Convert.ChangeType(arg, ps[0].ParameterType, CultureInfo.InvariantCulture);
-				m.Invoke(s, ps.Length == 1 ? new object[] { arg } : null);
+				m.Invoke(s, m.GetParameters().Length == 1 ? new object[] { arg } : null);
 			}
 			catch (Exception e)
 			{
 				Debug.LogError(s.GetType().Name + "." + name + ": " + (e.InnerException ?? e));
 			}
-			return true;
-		}
-
-		internal static void Send(GameObject g, string name, object arg, bool withArg)
-		{
-			bool found = false;
-			foreach (MonoBehaviour s in g.GetComponents<MonoBehaviour>())
-				found |= Call(s, name, arg, withArg);
-			if (!found)
-				Debug.LogError("SendMessage " + name + " has no receiver on " + g.name + "!");
 		}
 
 		internal static void StartCoroutine(MonoBehaviour s, IEnumerator body)

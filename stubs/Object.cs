@@ -83,10 +83,6 @@ namespace UnityEngine
 					found.Add(t);
 			return found.ToArray();
 		}
-
-		/// <summary>Calls that method, private too, on every script of the object.</summary>
-		public void SendMessage(string methodName) { EngineLoop.Send(this, methodName, null, false); }
-		public void SendMessage(string methodName, object value) { EngineLoop.Send(this, methodName, value, true); }
 	}
 
 	public class Component : Object

@@ -26,6 +26,7 @@ public class CurrentLevel : MonoBehaviour
 	{
 		if (ISDEBUG) { Debug.Log ("CurrentLevel Init"); }
 		currentWaypointActive = -1;
+		isAllWaypointChecked = false;
 		if (ISDEBUG) { Debug.Log ("currentWaypointActive = " + currentWaypointActive); }
 
 		// On an empty list or any null entry the level is left uninitialised and no waypoint is

@@ -155,6 +155,7 @@ public class FlightTests : SceneTest
 	public void StarsDropOneForTheTimerAndOneForMissedWaypoints()
 	{
 		StartLevel(1);
+		Play("scroll Throttle 1", "wait 8", "LevelsCtrl RestartLevel", "wait 0.1");
 		Plane().position = new Vector3(0, 1, 240);
 		Plane().velocity = new Vector3(0, 0, 2);
 		Play("wait 1.1");

@@ -427,13 +427,14 @@ public class LevelSelectWnd : MonoBehaviour
             return;
         }
 
-        // Earlier items are only deactivated, not destroyed. Every rebuild adds a fresh set of
-        // children under the grid.
+        // Earlier items are deactivated and destroyed, so every rebuild leaves one set of items
+        // under the grid; the template stays.
         foreach(Transform item in GridItems.transform)
         {
             if(item)
             {
                 item.gameObject.SetActive(false);
+                if(item.gameObject != OneItemPref) { Destroy(item.gameObject); }
             }
         }
 

@@ -35,6 +35,8 @@ public class MenuTests : SceneTest
 		Play("LevelItem(Clone)[1] OnClick");
 		Assert.True(Child("LevelItem(Clone)[1]", "Selected").activeSelf);
 		Assert.False(Child("LevelItem(Clone)[2]", "Selected").activeSelf);
+		Play("LevelSelectWnd ClickedBack", "StartAppWnd PlayClick", "wait 0.1");
+		Assert.Equal(GameScene.LevelsCount, EngineLoop.SceneObjects().Count(o => o.name == "LevelItem(Clone)"));
 	}
 
 	[Fact]

@@ -28,6 +28,7 @@ public class AirBusCtrl : MonoBehaviour {
 	public GameObject WheelsPivotleft;
 	public GameObject WheelsPivotRight;
 	public GameObject WheelsPivotForward;
+	IEnumerator hideWheelsRoutine;
 	public float BackCenterKoeficent=30.0f;
 	public float BackLeftRightCoeficent=20.0f;
 	private float ForwardWheelRotFrom;
@@ -145,6 +146,7 @@ public class AirBusCtrl : MonoBehaviour {
 			Debug.LogError("AirBusCtrl ShowWheels: !WheelsPivotleft || !WheelsPivotRight");
 			return;
 		}
+		if (hideWheelsRoutine != null) { StopCoroutine(hideWheelsRoutine); }
 		WheelsPivotleft.SetActive(true);
 		WheelsPivotRight.SetActive(true);
 		WheelsPivotForward.SetActive(true);
@@ -176,9 +178,11 @@ public class AirBusCtrl : MonoBehaviour {
 		 }
 
 
-		// Wheels are deactivated 3 seconds later, after the retract animation has had time to
-		// play.
-		StartCoroutine(HideWheelsTime());
+		// Wheels are deactivated 3 seconds after the last retract, once the retract animation has
+		// had time to play, unless ShowWheels comes first.
+		if (hideWheelsRoutine != null) { StopCoroutine(hideWheelsRoutine); }
+		hideWheelsRoutine = HideWheelsTime();
+		StartCoroutine(hideWheelsRoutine);
 	 
 	}
 

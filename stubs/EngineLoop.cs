@@ -250,10 +250,10 @@ namespace UnityEngine
 			Step(r);
 		}
 
-		internal static void StopCoroutines(MonoBehaviour s)
+		internal static void StopCoroutines(MonoBehaviour s, IEnumerator body = null)
 		{
 			foreach (Routine r in routines)
-				r.done |= ReferenceEquals(r.owner, s);
+				r.done |= ReferenceEquals(r.owner, s) && (body == null || ReferenceEquals(r.body, body));
 		}
 
 		/// <summary>Runs the routine to its next yield: null waits a frame, WaitForSeconds that much scaled time.</summary>

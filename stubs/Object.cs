@@ -120,6 +120,8 @@ namespace UnityEngine
 		/// <summary>Runs the routine at once up to its first yield.</summary>
 		public void StartCoroutine(IEnumerator routine) { EngineLoop.StartCoroutine(this, routine); }
 		public void StopAllCoroutines() { EngineLoop.StopCoroutines(this); }
+		/// <summary>Stops the routine that was started with this enumerator.</summary>
+		public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, routine); }
 	}
 
 	/// <summary>World values follow the parent chain; foreach gives the direct children.</summary>

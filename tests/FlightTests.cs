@@ -53,6 +53,8 @@ public class FlightTests : SceneTest
 		Play("Plane(Clone) ShowWheels");
 		Assert.True(IsActive("WheelsLeft"));
 		Assert.Equal(2, Regex.Matches(Printed(), "PlayOneShot: wheels\n").Count);
+		Play("Plane(Clone) HideWheels", "wait 1", "Plane(Clone) HideWheels", "wait 1", "Plane(Clone) ShowWheels", "wait 2.5");
+		Assert.True(IsActive("WheelsLeft"));
 	}
 
 	[Fact]

@@ -39,9 +39,9 @@ public class FinishZoneTrigger : MonoBehaviour
 			{
 				playerSpeed = AirBusCtrl.Instance.GetSpeed();
 			}
-			// Speed must be above 0 and below 4; a negative value (no player) never counts as
+			// Speed must be at least 0 and below 4; a negative value (no player) never counts as
 			// stopped.
-			if (playerSpeed > 0 && playerSpeed < 4)
+			if (playerSpeed >= 0 && playerSpeed < 4)
 			{
 				if (ISDEBUG) { Debug.Log("Player stopped in finish zone"); }
 				if (LevelsCtrl.Instance)

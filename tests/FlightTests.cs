@@ -142,14 +142,16 @@ public class FlightTests : SceneTest
 	}
 
 	[Fact]
-	public void FinishCountsOnlyASpeedAboveZeroAndBelowFour()
+	public void FinishCountsOnlyASpeedBelowFourAFullStopIncluded()
 	{
 		StartLevel(1);
-		Plane().position = new Vector3(0, 1, 240);
-		Play("Plane(Clone) BrackePressed true", "wait 3");
-		Assert.False(IsActive("LevelWinWnd"));
-		Plane().velocity = new Vector3(0, 0, 2);
+		Plane().position = new Vector3(0, 1, 220);
+		Plane().velocity = new Vector3(0, 0, 10);
 		Play("wait 1.1");
+		Assert.False(IsActive("LevelWinWnd"));
+		Plane().velocity = Vector3.zero;
+		Play("Plane(Clone) BrackePressed true", "wait 1.1");
+		Assert.Equal(0, Plane().velocity.magnitude);
 		Assert.True(IsActive("LevelWinWnd"));
 	}
 

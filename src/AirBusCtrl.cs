@@ -119,11 +119,9 @@ public class AirBusCtrl : MonoBehaviour {
 
 	void BackWings()
 	{
-		float kann=leftRightVal;
-
 		if (BackCenterWing)
 		{
-			float tmp=kann*BackCenterKoeficent;
+			float tmp=leftRightVal*BackCenterKoeficent;
 			BackCenterWing.transform.localRotation=Quaternion.Euler(0.0f,-tmp,0.0f);
 		}
 		float upVal=GetCurrentUpdownValue();
@@ -435,18 +433,18 @@ public class AirBusCtrl : MonoBehaviour {
 		// When CurrentForce is 0 the ratio MaxForce/CurrentForce becomes infinite and, once
 		// clamped below, gives the full maxDownForce. When speed is 0 the first factor also
 		// becomes infinite. Example: 5*10/20*(200/100)=5.
-		float torfForce=maxDownForce*MaxVelosity/GetSpeed()*(MaxForce/CurrentForce);
+		float downForce=maxDownForce*MaxVelosity/GetSpeed()*(MaxForce/CurrentForce);
 		
 		// Exact zero only happens when a factor is zero, so a small non-zero push is kept.
-		if (torfForce==0.0f)
+		if (downForce==0.0f)
 		{
-			torfForce=0.01f;
+			downForce=0.01f;
 		}
-		if (torfForce>maxDownForce)
+		if (downForce>maxDownForce)
 		{
-			torfForce=maxDownForce;
+			downForce=maxDownForce;
 		}
-		RigBodyAir.AddForce(Vector3.down*torfForce);
+		RigBodyAir.AddForce(Vector3.down*downForce);
 	}
 
 	void RotationRefresh()
@@ -472,18 +470,18 @@ public class AirBusCtrl : MonoBehaviour {
 	void TiltOnRightLeft()
 	{
 		
-		float lernValue=1.0f;
+		float tiltLerpSpeed=1.0f;
 
 		Vector3 eul=new Vector3(0,0,0);
 		eul=RigBodyAir.rotation.eulerAngles;
 		if (isOnGround)
 		{
-		tmpRotLeftVal=Mathf.Lerp (tmpRotLeftVal, 0.0f, Time.deltaTime*lernValue);
+		tmpRotLeftVal=Mathf.Lerp (tmpRotLeftVal, 0.0f, Time.deltaTime*tiltLerpSpeed);
 		
 		}
 		else
 		{
-		tmpRotLeftVal=Mathf.Lerp (tmpRotLeftVal, rotLeftRightVal, Time.deltaTime*lernValue);
+		tmpRotLeftVal=Mathf.Lerp (tmpRotLeftVal, rotLeftRightVal, Time.deltaTime*tiltLerpSpeed);
 		}
 
 		// The bank angle is rebuilt from the smoothed yaw input each physics step: a value of 0.2
@@ -645,12 +643,12 @@ public class AirBusCtrl : MonoBehaviour {
 		return result;
 	}
 
-	float CalculatePitchEngine(float accelCalue)
+	float CalculatePitchEngine(float accelValue)
 	{
 		float diff=EnginePitchTo-EnginePitchFrom;
 		float topitch=0.0f;
 		// Linear mapping from throttle to pitch: 0.5 throttle with 0.8..1.2 gives 1.0.
-		topitch=accelCalue*diff+EnginePitchFrom;
+		topitch=accelValue*diff+EnginePitchFrom;
 
 	return topitch;
 	}
@@ -758,7 +756,7 @@ public class AirBusCtrl : MonoBehaviour {
 	}
 	void FixedUpdate()
 	{
-				// forceStrong is set here but not read in the shown code.
+				// forceStrong is set here but never read.
 				if (isForward)
 					{
 						forceStrong= 1.0f;

@@ -16,17 +16,17 @@ public class AltRefresh : MonoBehaviour {
 			alt=AirBusCtrl.Instance.RigBodyAir.transform.position.y;
 		}
 
-		float saltat=alt*koeficend;
-		saltat=Mathf.Round(saltat);
+		float shownAlt=alt*koeficend;
+		shownAlt=Mathf.Round(shownAlt);
 		if (AltValue)
 		{
-			if (saltat<0)
+			if (shownAlt<0)
 			{
 				AltValue.text="-";
 			}
 			else
 			{
-				AltValue.text=""+saltat;
+				AltValue.text=""+shownAlt;
 			}
 		}
 	}

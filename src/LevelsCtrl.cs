@@ -13,7 +13,7 @@ public class LevelsCtrl : MonoBehaviour
 	CurrentLevel currentLevelPlay;
 	int calculatedStars;
 
-	int reststartCount;
+	int restartCount;
 	/// <summary>
 	/// Ads appear on every third restart in a row; a fresh load resets the count.
 	/// </summary>
@@ -21,7 +21,7 @@ public class LevelsCtrl : MonoBehaviour
 
 	void OnRestartCounted() 
 	{
-		if (IS_DEBUG) { Debug.Log("LevelsCtrl OnRestartCounted reststartCount="+reststartCount+" ,maxRestarts="+maxRestarts); }
+		if (IS_DEBUG) { Debug.Log("LevelsCtrl OnRestartCounted restartCount="+restartCount+" ,maxRestarts="+maxRestarts); }
 		if (MyAdsCtrl.Instance)
 		{
 			MyAdsCtrl.Instance.ShowAds();
@@ -34,10 +34,10 @@ public class LevelsCtrl : MonoBehaviour
 	/// </summary>
 	void Restarted() 
 	{ 
-		reststartCount++; 
-		if (reststartCount >= maxRestarts) {OnRestartCounted();}
+		restartCount++; 
+		if (restartCount >= maxRestarts) {OnRestartCounted();}
 	}
-	void ResetRestarts() { reststartCount = 0; }
+	void ResetRestarts() { restartCount = 0; }
 
 	void LoadLevel(int num, bool isRestarted)
 	{

@@ -168,7 +168,7 @@ public class GameData : MonoBehaviour
 
 			// The saved list replaces the inspector list entirely, so levels added later in the
 			// inspector are not in saved data.
-			Levels = XMLSaveRead.DeserealizeObject<List<OneLevel>>(importString) as List<OneLevel>;
+			Levels = XMLSaveRead.DeserealizeObject<List<OneLevel>>(importString);
 		}
 		else
 		{
